@@ -78,7 +78,7 @@ public class Leida : MonoBehaviour {
 		if (fromPlayerToPartner.y > 0) {
 			Point.transform.localPosition = new Vector3 (-5 + 94 * Mathf.Cos (Vector2.Angle (new Vector2 (1, 0), fromPlayerToPartner) * 3.1415926F / 180), 7 + 94 * Mathf.Sin (Vector2.Angle (new Vector2 (1, 0), fromPlayerToPartner) * 3.1415926F / 180), 0);
 		} else {
-			Point.transform.localPosition = new Vector3 (-5 + 94 * Mathf.Cos (Vector2.Angle (new Vector2 (1, 0), fromPlayerToPartner) * 3.1415926F / 180), -(7 + 94 * Mathf.Sin (Vector2.Angle (new Vector2 (1, 0), fromPlayerToPartner) * 3.1415926F / 180)), 0);
+			Point.transform.localPosition = new Vector3 (-5 + 94 * Mathf.Cos (Vector2.Angle (new Vector2 (1, 0), fromPlayerToPartner) * 3.1415926F / 180), 7 - 94 * Mathf.Sin (Vector2.Angle (new Vector2 (1, 0), fromPlayerToPartner) * 3.1415926F / 180), 0);
 
 		}
 
@@ -89,7 +89,7 @@ public class Leida : MonoBehaviour {
 
     /// <summary>
     /// Networks are tried in this order: Unity Ads, Vungle 1, Vungle 2, then AdMob. Only the Unity
-    /// Ads path shown here redraws the radar on completion.
+    /// Ads path redraws the radar here; vungleScript and StartView redraw it for the others.
     /// </summary>
     public void RewardVideoClick()
     {

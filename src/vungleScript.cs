@@ -29,9 +29,9 @@ public class vungleScript : MonoBehaviour
 
         var placements = new Dictionary<string, bool>
     {
-        { "YOUR_REWARDED_PLACEMENT_ID", false},
+        { "YOUR_VUNGLE_PLACEMENT_ID_1", false},
         { "YOUR_DEFAULT_PLACEMENT_ID", false},
-        {"YOUR_REWARDED_PLACEMENT_ID_2",false }
+        {"YOUR_VUNGLE_PLACEMENT_ID_2",false }
     };
 
         // Only the placement names are passed to init. The bool values in the dictionary go unused
@@ -53,7 +53,7 @@ public class vungleScript : MonoBehaviour
         Vungle.onAdFinishedEvent += (placementID, args) =>
         {//when an ad finished playing, check if it's being rewarded so you
          //can do somdething like increase a number of coins for the user.
-            if (placementID == "YOUR_REWARDED_PLACEMENT_ID" || placementID == "YOUR_REWARDED_PLACEMENT_ID_2")
+            if (placementID == "YOUR_VUNGLE_PLACEMENT_ID_1" || placementID == "YOUR_VUNGLE_PLACEMENT_ID_2")
             {
 
                 if (args.IsCompletedView)
@@ -61,7 +61,7 @@ public class vungleScript : MonoBehaviour
                     GameObject.Find("Leida").GetComponent<Leida>().LeidaShow();
                     // Loads the second rewarded placement again after each reward, so one is ready
                     // next time.
-                    Vungle.loadAd("YOUR_REWARDED_PLACEMENT_ID_2");
+                    Vungle.loadAd("YOUR_VUNGLE_PLACEMENT_ID_2");
                 }
             }
         };
