@@ -303,9 +303,9 @@ namespace UnityEngine
         }
     }
 
+    // The scripts turn objects about their own axes only.
     public enum Space
     {
-        World,
         Self
     }
 
@@ -349,9 +349,9 @@ namespace UnityEngine
 
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
         {
-            Turn(relativeTo == Space.Self ? up : Vector3.up, yAngle);
-            Turn(relativeTo == Space.Self ? right : new Vector3(1, 0, 0), xAngle);
-            Turn(relativeTo == Space.Self ? forward : Vector3.forward, zAngle);
+            Turn(up, yAngle);
+            Turn(right, xAngle);
+            Turn(forward, zAngle);
         }
 
         // Turns all three axes about the axis, clockwise seen from its tip as in Unity.
