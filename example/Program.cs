@@ -27,18 +27,18 @@ class Program
             Console.Write("Stage select: open 1");
             for (int n = 2; n <= 7; n++)
             {
-                Console.Write(StageButton(choice, n).enabled ? " " + n : "");
+                Console.Write(Open(n) ? " " + n : "");
             }
             Console.WriteLine();
             for (int n = 1; n <= 7 && PlayerPrefs.GetInt("HighestStage" + n) != 9999; n++)
             {
-                Console.WriteLine("  stage " + n + ": best " + PlayerPrefs.GetInt("HighestStage" + n) + " s, " + Stars("Star" + n, choice) + " stars");
+                Console.WriteLine("  stage " + n + ": best " + PlayerPrefs.GetInt("HighestStage" + n) + " s, " + Stars("Star" + n) + " stars");
             }
             if (stage > times.Length || stage > 7)
             {
                 return;
             }
-            if (stage > 1 && !StageButton(choice, stage).enabled)
+            if (stage > 1 && !Open(stage))
             {
                 Console.WriteLine("Stage " + stage + " is locked.");
                 return;
@@ -68,7 +68,7 @@ class Program
         knight.SendMessage("OnCollisionEnter", new Collision(slime));
         slime.SendMessage("OnCollisionEnter", new Collision(knight));
         Engine.Run(8);
-        Console.WriteLine("  over time " + Text("OverTime") + ", \"" + Text("Tittle") + "\", " + Stars("Star", null) + " stars, HighestStage" + stage + " = " + PlayerPrefs.GetInt("HighestStage" + stage));
+        Console.WriteLine("  over time " + Text("OverTime") + ", \"" + Text("Tittle") + "\", " + Stars("Star") + " stars, HighestStage" + stage + " = " + PlayerPrefs.GetInt("HighestStage" + stage));
 
         GameObject over = GameObject.Find("OVERCanvas");
         over.GetComponent<ShareDemo>().Capture();
@@ -77,19 +77,18 @@ class Program
         over.GetComponent<StageMenu>().StageScene("StageMenu");
     }
 
-    static Button StageButton(ChoiceStage choice, int n)
+    static bool Open(int stage)
     {
-        return ((GameObject)typeof(ChoiceStage).GetField("Stage" + n + "Object").GetValue(choice)).GetComponent<Button>();
+        return GameObject.Find("Stage" + stage + "Object").GetComponent<Button>().enabled;
     }
 
-    // Stars shown: the images named prefix1..3, on the stage select's fields or in the stage.
-    static int Stars(string prefix, ChoiceStage choice)
+    // Stars shown: the images named prefix1..3.
+    static int Stars(string prefix)
     {
         int shown = 0;
         for (int i = 1; i <= 3; i++)
         {
-            GameObject star = choice == null ? GameObject.Find(prefix + i) : (GameObject)typeof(ChoiceStage).GetField(prefix + i).GetValue(choice);
-            shown += star.GetComponent<Image>().enabled ? 1 : 0;
+            shown += GameObject.Find(prefix + i).GetComponent<Image>().enabled ? 1 : 0;
         }
         return shown;
     }

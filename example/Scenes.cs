@@ -124,7 +124,7 @@ public static class Scenes
     /// <summary>
     /// An object with the components the scripts look up on their objects.
     /// </summary>
-    public static GameObject Make(string name)
+    static GameObject Make(string name)
     {
         GameObject go = new GameObject(name);
         go.AddComponent<Image>();
