@@ -115,9 +115,8 @@ public class Move : MonoBehaviour
     }
     IEnumerator wait(float waittime)
     {
-        // This is the cross product of the two world positions, not a direction between them, so
-        // the close-up angle depends on where the slime spawned.
-        Vector3 direction = Vector3.Cross(transform.position, GameObject.Find("Cha_Slime").transform.position);
+        // The side of the knight, square to the line toward the slime, on the ground plane.
+        Vector3 direction = Vector3.Cross(GameObject.Find("Cha_Slime").transform.position - transform.position, Vector3.up).normalized;
         ViewCamera.transform.position = transform.position + new Vector3(direction.x * 5, 1.5f, direction.z * 5);
         ViewCamera.transform.LookAt(transform.position + new Vector3(0.4f, 0.2f,0));
         yield return new WaitForSeconds(waittime);

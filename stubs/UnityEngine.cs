@@ -433,7 +433,7 @@ namespace UnityEngine
             get { return (float)Math.Sqrt(Dot(this, this)); }
         }
 
-        internal Vector3 normalized
+        public Vector3 normalized
         {
             get { return this * (1 / magnitude); }
         }

@@ -102,6 +102,11 @@ public class SlimeTests : GameTest
 
         Touch();
         Assert.Equal(1.5f, camera.position.y);
+        // The close-up stands 5 to the knight's side, square to the line toward the slime.
+        Vector3 side = camera.position - GameObject.Find("Cha_Knight").transform.position;
+        Vector3 toSlime = GameObject.Find("Cha_Slime").transform.position - GameObject.Find("Cha_Knight").transform.position;
+        Assert.Equal(25, side.x * side.x + side.z * side.z, 2);
+        Assert.Equal(0, side.x * toSlime.x + side.z * toSlime.z, 3);
         Engine.Run(3.75f);
         Assert.Equal("defaultBanner", admob.Admob.Instance().banner);
         Engine.Run(0.1f);
