@@ -9,7 +9,7 @@ public class StageMenu : MonoBehaviour
     {
         // The time scale is reset when a menu scene loads, so a scene that left it paused or sped
         // up cannot carry that over.
-        Time.timeScale = 1; ;
+        Time.timeScale = 1;
     }
     /// <summary>
     /// The string argument is never used; each button is tied to its own fixed scene name.
