@@ -68,9 +68,9 @@ public class Leida : MonoBehaviour {
         RewardVideo.GetComponent<Image>().enabled = false;
         RewardVideo.GetComponent<Button>().enabled = false;
 
-		Vector2 playerPosion = new Vector2 (Knight.transform.position.x, Knight.transform.position.z);
-		Vector2 partnerPosion = new Vector2 (Slime.transform.position.x, Slime.transform.position.z);
-		Vector2 fromPlayerToPartner = partnerPosion - playerPosion;
+		Vector2 playerPosition = new Vector2 (Knight.transform.position.x, Knight.transform.position.z);
+		Vector2 partnerPosition = new Vector2 (Slime.transform.position.x, Slime.transform.position.z);
+		Vector2 fromPlayerToPartner = partnerPosition - playerPosition;
 
 		// Vector2.Angle is unsigned (0 to 180 degrees), so the sign of the y offset comes from the
 		// direction's y. The factor 3.1415926/180 converts degrees to radians. Example: partner

@@ -98,9 +98,9 @@ public class Move : MonoBehaviour
 	public void CAMERA()
 	{
         //视角偏移量 
-        Vector3 cameraOffest = (Vector3.up * 1.5f + Vector3.back) * 2;
+        Vector3 cameraOffset = (Vector3.up * 1.5f + Vector3.back) * 2;
         //跟随视角
-        ViewCamera.transform.position = transform.position + cameraOffest;
+        ViewCamera.transform.position = transform.position + cameraOffset;
         // Example: the offset (0, 3, -2) puts the camera 3 up and 2 behind, aimed at a point 0.8
         // above the knight.
         ViewCamera.transform.LookAt(transform.position + Vector3.up * 0.8f);

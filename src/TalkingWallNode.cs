@@ -10,7 +10,7 @@ class WallNode
 {
     public Vector3 Position;
     public bool isConnect;
-    public List<Wall> WallLsit;//过此节点的墙的列表
+    public List<Wall> WallList;//过此节点的墙的列表
 
     public WallNode()
     {
